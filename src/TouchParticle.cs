@@ -1,0 +1,19 @@
+using UnityEngine;
+using jp.co.ralrora.unity;
+
+public class TouchParticle : MonoBehaviour {
+	public Camera RenderCamera;
+
+	public GameObject m_TouchParticle;
+
+	void LateUpdate() {
+		if(!CoreData.Instance.SaveData.simpleMode && Input.GetMouseButtonDown(0)) {
+			// Adding forward mostly sets z, the distance from the camera; with a z of zero the
+			// point would sit at the camera.
+			Vector3 wordpost = RenderCamera.ScreenToWorldPoint(Input.mousePosition + RenderCamera.transform.forward);
+			GameObject _g = (GameObject)Instantiate(m_TouchParticle);
+			_g.transform.parent = this.transform;
+			_g.transform.position = wordpost;
+		}
+	}
+}
