@@ -14,7 +14,7 @@ namespace jp.co.ralrora.unity
 		[SerializeField] private InquiryMailDialog	inquiryMailDialog;
 		[SerializeField] private ReviewRequestDialog reviewRequestDialog;
 
-		private List<Dialog> customDialogs = new List<Dialog>();
+		[SerializeField] private List<Dialog> customDialogs = new List<Dialog>();
 
 		private List<IDialogEventListener> listeners = new List<IDialogEventListener>();
 
@@ -180,8 +180,8 @@ namespace jp.co.ralrora.unity
 		}
 
 		/// <summary>
-		/// Nothing in this class adds to customDialogs, so any index is out of range until the list
-		/// is filled.
+		/// The scene lists its custom dialogs in customDialogs, and index is the position in that
+		/// list; Dialog.Open activates the dialog's object itself.
 		/// </summary>
 		public Dialog ShowCustomDialog(int index)
 		{
