@@ -24,10 +24,14 @@ public abstract class GameTest : IDisposable
 		Console.SetOut(log);
 	}
 
+	/// <summary>
+	/// The engine logs what a script throws and goes on, as Unity does; a test fails on it.
+	/// </summary>
 	public void Dispose()
 	{
 		EngineLoop.Reset();
 		Console.SetOut(stdout);
+		Assert.DoesNotContain("Error:", Log);
 	}
 
 	/// <summary>What the game logged so far.</summary>

@@ -75,6 +75,8 @@ public class JobTests : GameTest
 		TapWrong();
 		Assert.Contains("[Vibrate]", Log);
 		Assert.DoesNotContain(Host.Active<Text>(), t => t.text.EndsWith("Sec."));
+		Tap(Enumerable.Range(0, 9).Select(k => controller.Numbers[1, k]).First(n => n.Divisible));
+		Assert.Equal(0, controller.Corrects);
 		var first = TapCorrect();
 		Assert.True(first == null);
 		var tick = controller.Counter.Tick;
@@ -388,13 +390,14 @@ public class JobTests : GameTest
 		System.Action<TouchInfo> began = info => screen.Add(info.Phase);
 		TouchManager.onScreenTouchBegan += began;
 		var point = Camera.main.WorldToScreenPoint(Vector3.zero);
-		foreach (var phase in new[] { TouchPhase.Began, TouchPhase.Stationary, TouchPhase.Moved, TouchPhase.Ended }) {
-			Input.SetTouches(new Touch { fingerId = 3, phase = phase, position = phase == TouchPhase.Began ? point : new Vector3(0f, 0f, 0f) });
+		var phases = new[] { TouchPhase.Began, TouchPhase.Stationary, TouchPhase.Moved, TouchPhase.Ended, TouchPhase.Began, TouchPhase.Ended };
+		for (int i = 0; i < phases.Length; i++) {
+			Input.SetTouches(new Touch { fingerId = 3, phase = phases[i], position = i == 0 ? point : Vector3.zero });
 			EngineLoop.Step(Host.FrameTime);
 		}
 		TouchManager.onScreenTouchBegan -= began;
 		Assert.Equal(new[] { "OnTouchBegan", "OnTouchStationary", "OnTouchMoved", "OnTouchEnded" }, receiver.messages);
-		Assert.Equal(new[] { TouchPhase.Began }, screen);
+		Assert.Equal(new[] { TouchPhase.Began, TouchPhase.Began }, screen);
 		var particles = Find<TouchParticle>("TouchParticle").transform.childCount;
 		Host.Tap(10f, 10f);
 		Assert.Equal(particles + 1, Find<TouchParticle>("TouchParticle").transform.childCount);
