@@ -103,4 +103,11 @@ public abstract class GameTest : IDisposable
 	}
 
 	protected static T Find<T>(string name) where T : Component => Host.Find<T>(name);
+
+	protected class DialogListener : IDialogEventListener
+	{
+		public int opened, allClosed;
+		public void OnAnyDialogOpen() { opened++; }
+		public void OnAllDialogClose() { allClosed++; }
+	}
 }

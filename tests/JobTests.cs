@@ -501,13 +501,6 @@ public class JobTests : GameTest
 		}
 	}
 
-	class DialogListener : IDialogEventListener
-	{
-		public int opened, allClosed;
-		public void OnAnyDialogOpen() { opened++; }
-		public void OnAllDialogClose() { allClosed++; }
-	}
-
 	class ScoreObserver : IScoreObserver
 	{
 		public long last = -1;

@@ -118,8 +118,8 @@ public class RuleTests : GameTest
 	{
 		Boot();
 		var manager = Manager<DialogManager>.Instance;
-		var listener = new DialogCounter();
-		var gone = new DialogCounter();
+		var listener = new DialogListener();
+		var gone = new DialogListener();
 		manager.RegisterEventListener(listener);
 		manager.RegisterEventListener(gone);
 		manager.UnregisterEventListener(gone);
@@ -128,10 +128,10 @@ public class RuleTests : GameTest
 		manager.ShowCustomDialog(0);
 		Assert.Equal(2, listener.opened);
 		manager.CloseCustomDialog(0);
-		Assert.Equal(0, listener.closed);
+		Assert.Equal(0, listener.allClosed);
 		Assert.True(manager.IsDialogOpened);
 		Click("HelpClose");
-		Assert.Equal(1, listener.closed);
+		Assert.Equal(1, listener.allClosed);
 		Assert.False(manager.IsDialogOpened);
 		Assert.Equal(0, gone.opened);
 		Assert.Contains("already registered", Log);
@@ -266,12 +266,5 @@ public class RuleTests : GameTest
 		public string heard = "";
 		public void OnInputEnable() { heard += "+"; }
 		public void OnInputDisable() { heard += "-"; }
-	}
-
-	class DialogCounter : IDialogEventListener
-	{
-		public int opened, closed;
-		public void OnAnyDialogOpen() { opened++; }
-		public void OnAllDialogClose() { closed++; }
 	}
 }

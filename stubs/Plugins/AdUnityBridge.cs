@@ -6,12 +6,57 @@ using com.unity3d.player;
 using UnityEngine;
 
 namespace jp.co.lanvivia.ad.android.unity {
+	/// <summary>
+	/// What the view-ad and interstitial bridges share: every ad instance made (destroyed ones
+	/// marked) and the calls common to both kinds.
+	/// </summary>
 	public class AdUnityBridge {
 		/// <summary>Pixels per dp of the stand-in phone (1080x1920 at 3.0).</summary>
 		public const float ScreenScale = 3f;
 
 		public static float getScreenScale(object activity) {
 			return ScreenScale;
+		}
+
+		public readonly List<AdInstance> ads = new List<AdInstance>();
+
+		readonly string kind;
+
+		protected AdUnityBridge(string kind) {
+			this.kind = kind;
+		}
+
+		public AdInstance createAdInstance(object activity, int network, int adType) {
+			var ad = new AdInstance { network = network, adType = adType };
+			ads.Add(ad);
+			return ad;
+		}
+
+		public void registerCallback(AdInstance ad, string gameObjectName) {
+			ad.callbackName = gameObjectName;
+		}
+
+		public void init(object activity, AdInstance ad, string spotInfo) {
+			ad.spotInfo = spotInfo;
+			Debug.Log("[Ad] " + kind + " " + ad.id + " (network " + ad.network + ") " + spotInfo);
+		}
+
+		public void load(object activity, AdInstance ad) {
+			ad.loaded = true;
+			UnityPlayer.UnitySendMessage(ad.callbackName, "OnAdLoaded", "");
+		}
+
+		public void pauseAd(object activity, AdInstance ad) {
+			ad.paused = true;
+		}
+
+		public void resumeAd(object activity, AdInstance ad) {
+			ad.paused = false;
+		}
+
+		public void destroyAd(object activity, AdInstance ad) {
+			ad.visible = false;
+			ad.destroyed = true;
 		}
 	}
 
@@ -31,37 +76,18 @@ namespace jp.co.lanvivia.ad.android.unity {
 		public float scaleX = 1f, scaleY = 1f;
 	}
 
-	/// <summary>Banners: shared by every view ad; <see cref="ads"/> lists every instance made, destroyed ones marked.</summary>
-	public class ViewAdUnityBridge {
+	/// <summary>Banners: shared by every view ad.</summary>
+	public class ViewAdUnityBridge : AdUnityBridge {
 		static ViewAdUnityBridge instance;
 
-		public readonly List<AdInstance> ads = new List<AdInstance>();
+		ViewAdUnityBridge() : base("banner") {
+		}
 
 		public static ViewAdUnityBridge getInstance() {
 			if (instance == null) {
 				instance = new ViewAdUnityBridge();
 			}
 			return instance;
-		}
-
-		public AdInstance createAdInstance(object activity, int network, int adType) {
-			var ad = new AdInstance { network = network, adType = adType };
-			ads.Add(ad);
-			return ad;
-		}
-
-		public void registerCallback(AdInstance ad, string gameObjectName) {
-			ad.callbackName = gameObjectName;
-		}
-
-		public void init(object activity, AdInstance ad, string spotInfo) {
-			ad.spotInfo = spotInfo;
-			Debug.Log("[Ad] banner " + ad.id + " (network " + ad.network + ") " + spotInfo);
-		}
-
-		public void load(object activity, AdInstance ad) {
-			ad.loaded = true;
-			UnityPlayer.UnitySendMessage(ad.callbackName, "OnAdLoaded", "");
 		}
 
 		public void show(object activity, AdInstance ad) {
@@ -72,19 +98,6 @@ namespace jp.co.lanvivia.ad.android.unity {
 		public void hide(object activity, AdInstance ad) {
 			Debug.Log("[Ad] banner " + ad.id + " hidden");
 			ad.visible = false;
-		}
-
-		public void pauseAd(object activity, AdInstance ad) {
-			ad.paused = true;
-		}
-
-		public void resumeAd(object activity, AdInstance ad) {
-			ad.paused = false;
-		}
-
-		public void destroyAd(object activity, AdInstance ad) {
-			ad.visible = false;
-			ad.destroyed = true;
 		}
 
 		public void setScale(object activity, AdInstance ad, float scaleX, float scaleY) {
@@ -116,39 +129,20 @@ namespace jp.co.lanvivia.ad.android.unity {
 	/// Full-screen ads: shared by every interstitial; show answers OnAdDisplay on a later frame and
 	/// OnAdClosed once the player has closed it, a second later.
 	/// </summary>
-	public class InterstitialAdUnityBridge {
+	public class InterstitialAdUnityBridge : AdUnityBridge {
 		/// <summary>Seconds an interstitial stays up before the player closes it.</summary>
 		public const float DisplaySeconds = 1f;
 
 		static InterstitialAdUnityBridge instance;
 
-		public readonly List<AdInstance> ads = new List<AdInstance>();
+		InterstitialAdUnityBridge() : base("interstitial") {
+		}
 
 		public static InterstitialAdUnityBridge getInstance() {
 			if (instance == null) {
 				instance = new InterstitialAdUnityBridge();
 			}
 			return instance;
-		}
-
-		public AdInstance createAdInstance(object activity, int network, int adType) {
-			var ad = new AdInstance { network = network, adType = adType };
-			ads.Add(ad);
-			return ad;
-		}
-
-		public void registerCallback(AdInstance ad, string gameObjectName) {
-			ad.callbackName = gameObjectName;
-		}
-
-		public void init(object activity, AdInstance ad, string spotInfo) {
-			ad.spotInfo = spotInfo;
-			Debug.Log("[Ad] interstitial " + ad.id + " (network " + ad.network + ") " + spotInfo);
-		}
-
-		public void load(object activity, AdInstance ad) {
-			ad.loaded = true;
-			UnityPlayer.UnitySendMessage(ad.callbackName, "OnAdLoaded", "");
 		}
 
 		public void show(object activity, AdInstance ad) {
@@ -160,19 +154,6 @@ namespace jp.co.lanvivia.ad.android.unity {
 				ad.visible = false;
 				UnityPlayer.UnitySendMessage(ad.callbackName, "OnAdClosed", "");
 			}, DisplaySeconds);
-		}
-
-		public void pauseAd(object activity, AdInstance ad) {
-			ad.paused = true;
-		}
-
-		public void resumeAd(object activity, AdInstance ad) {
-			ad.paused = false;
-		}
-
-		public void destroyAd(object activity, AdInstance ad) {
-			ad.visible = false;
-			ad.destroyed = true;
 		}
 	}
 }

@@ -170,9 +170,6 @@ namespace UnityEngine {
 			return Math.Max(a, b);
 		}
 
-		public static float Clamp01(float value) {
-			return Math.Min(Math.Max(value, 0f), 1f);
-		}
 	}
 
 	public static class Random {

@@ -103,10 +103,6 @@ namespace UnityEngine {
 			get { return children.Count; }
 		}
 
-		public Transform GetChild(int index) {
-			return children[index];
-		}
-
 		// Over a snapshot, so children may be destroyed or moved while iterating.
 		public IEnumerator GetEnumerator() {
 			return children.ToArray().GetEnumerator();

@@ -14,10 +14,6 @@ namespace UnityEngine.Events {
 			calls.Add(call);
 		}
 
-		public void RemoveListener(UnityAction call) {
-			calls.Remove(call);
-		}
-
 		public void Invoke() {
 			foreach (var call in calls.ToArray()) {
 				call();
@@ -30,10 +26,6 @@ namespace UnityEngine.Events {
 
 		public void AddListener(UnityAction<T0> call) {
 			calls.Add(call);
-		}
-
-		public void RemoveListener(UnityAction<T0> call) {
-			calls.Remove(call);
 		}
 
 		public void Invoke(T0 arg0) {
@@ -93,14 +85,12 @@ namespace UnityEngine.UI {
 		}
 
 		public SliderEvent onValueChanged = new SliderEvent();
-		public float minValue = 0f;
-		public float maxValue = 1f;
 		float current;
 
 		public float value {
 			get { return current; }
 			set {
-				var clamped = System.Math.Max(minValue, System.Math.Min(maxValue, value));
+				var clamped = System.Math.Max(0f, System.Math.Min(1f, value));
 				if (current != clamped) {
 					current = clamped;
 					onValueChanged.Invoke(clamped);
