@@ -424,17 +424,18 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J19_ScoreClampsAndStagesAdvanceAndSave()
+	public void J19_ScoreClampsAndShowsAndStagesAdvanceAndSave()
 	{
-		Boot();
+		WriteSave(save => save.stageClearFlag.Add(true));
+		Boot(sample: true);
+		Click("Start", 1f);
+		Click("Stage2", 1f);
 		var score = Manager<ScoreManager>.Instance;
-		var observer = new ScoreObserver();
-		score.RegisterEventListener(observer);
 		score.Score = -50;
-		Assert.Equal(0, observer.last);
+		Assert.Equal("0", Find<Text>("Score").text);
 		score.Score = 30;
+		Assert.Equal("30", Find<Text>("Score").text);
 		var stage = Manager<StageManager>.Instance;
-		stage.CurrentStageIndex = 1;
 		Assert.Equal("Stage 2", stage.CurrentStage.label);
 		stage.SaveClearedStage();
 		stage.SaveStageScore();
@@ -446,7 +447,7 @@ public class JobTests : GameTest
 		Assert.True(stage.IsAllStageCleared());
 		score.ResetScore();
 		Assert.Equal(0, score.Score);
-		Assert.True(observer.reset);
+		Assert.Equal("0", Find<Text>("Score").text);
 	}
 
 	[Fact]
@@ -499,14 +500,6 @@ public class JobTests : GameTest
 				Click("Retry", 1f);
 			}
 		}
-	}
-
-	class ScoreObserver : IScoreObserver
-	{
-		public long last = -1;
-		public bool reset;
-		public void OnScoreChanged(long score) { last = score; }
-		public void OnScoreReset() { reset = true; }
 	}
 }
 
