@@ -37,7 +37,7 @@ public static class Host
 		case "tap":
 			Tap(Number(words[1]), Number(words[2]));
 			break;
-		case "key":
+		case "key" when words.Length > 1 && words[1] == "escape":
 			Escape();
 			break;
 		case "background":

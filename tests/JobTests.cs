@@ -169,9 +169,14 @@ public class JobTests : GameTest
 			Click("OK", 1f);
 			Assert.Equal(retry, Save.RetryCount);
 			Assert.Equal(GameState.Running, State);
-			Click("Pause");
+			if (retry < 3) {
+				Click("Pause");
+			}
 		}
 		Assert.Contains("[Ad] Adfurikun movie starts", Log);
+		EngineLoop.SendApplicationPause(true);
+		Assert.Equal(GameState.Running, State);
+		Click("Pause");
 		Click("Title");
 		Click("NO");
 		Assert.Equal(GameState.Pause, State);
@@ -399,6 +404,9 @@ public class JobTests : GameTest
 		Assert.Equal(new[] { "OnTouchBegan", "OnTouchStationary", "OnTouchMoved", "OnTouchEnded" }, receiver.messages);
 		Assert.Equal(new[] { TouchPhase.Began, TouchPhase.Began }, screen);
 		var particles = Find<TouchParticle>("TouchParticle").transform.childCount;
+		Host.Tap(10f, 10f);
+		Assert.Equal(particles + 1, Find<TouchParticle>("TouchParticle").transform.childCount);
+		Save.simpleMode = true;
 		Host.Tap(10f, 10f);
 		Assert.Equal(particles + 1, Find<TouchParticle>("TouchParticle").transform.childCount);
 	}
