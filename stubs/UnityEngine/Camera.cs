@@ -38,7 +38,7 @@ namespace UnityEngine {
 	}
 
 	// The components of type T on active GameObjects, in hierarchy order (roots in creation order,
-	// parents before children); the stand-in's Camera.main, EventSystem.current and physics look here.
+	// parents before children); the stand-in's Camera.main and physics look here.
 	internal static class ActiveComponents {
 		internal static IEnumerable<T> Of<T>() where T : Component {
 			foreach (var root in EngineLoop.Roots.ToArray()) {

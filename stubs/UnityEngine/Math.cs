@@ -24,22 +24,6 @@ namespace UnityEngine {
 			return (float)Math.Sqrt(dx * dx + dy * dy);
 		}
 
-		public static Vector2 operator +(Vector2 a, Vector2 b) {
-			return new Vector2(a.x + b.x, a.y + b.y);
-		}
-
-		public static Vector2 operator -(Vector2 a, Vector2 b) {
-			return new Vector2(a.x - b.x, a.y - b.y);
-		}
-
-		public static Vector2 operator *(Vector2 a, float d) {
-			return new Vector2(a.x * d, a.y * d);
-		}
-
-		public static Vector2 operator /(Vector2 a, float d) {
-			return new Vector2(a.x / d, a.y / d);
-		}
-
 		public static implicit operator Vector3(Vector2 v) {
 			return new Vector3(v.x, v.y, 0f);
 		}
@@ -74,11 +58,6 @@ namespace UnityEngine {
 			get { return new Vector3(0f, 0f, 1f); }
 		}
 
-		public static float Distance(Vector3 a, Vector3 b) {
-			float dx = a.x - b.x, dy = a.y - b.y, dz = a.z - b.z;
-			return (float)Math.Sqrt(dx * dx + dy * dy + dz * dz);
-		}
-
 		public static Vector3 Scale(Vector3 a, Vector3 b) {
 			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		}
@@ -91,20 +70,8 @@ namespace UnityEngine {
 			return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		}
 
-		public static Vector3 operator -(Vector3 a) {
-			return new Vector3(-a.x, -a.y, -a.z);
-		}
-
 		public static Vector3 operator *(Vector3 a, float d) {
 			return new Vector3(a.x * d, a.y * d, a.z * d);
-		}
-
-		public static Vector3 operator *(float d, Vector3 a) {
-			return a * d;
-		}
-
-		public static Vector3 operator /(Vector3 a, float d) {
-			return new Vector3(a.x / d, a.y / d, a.z / d);
 		}
 
 		public override string ToString() {
@@ -163,10 +130,6 @@ namespace UnityEngine {
 		}
 
 		public static int Max(int a, int b) {
-			return Math.Max(a, b);
-		}
-
-		public static float Max(float a, float b) {
 			return Math.Max(a, b);
 		}
 
