@@ -395,14 +395,27 @@ public class JobTests : GameTest
 		System.Action<TouchInfo> began = info => screen.Add(info.Phase);
 		TouchManager.onScreenTouchBegan += began;
 		var point = Camera.main.WorldToScreenPoint(Vector3.zero);
+		void SendTouch(TouchPhase phase, Vector3 position) {
+			Input.SetTouches(new Touch { fingerId = 3, phase = phase, position = position });
+			EngineLoop.Step(Host.FrameTime);
+		}
 		var phases = new[] { TouchPhase.Began, TouchPhase.Stationary, TouchPhase.Moved, TouchPhase.Ended, TouchPhase.Began, TouchPhase.Ended };
 		for (int i = 0; i < phases.Length; i++) {
-			Input.SetTouches(new Touch { fingerId = 3, phase = phases[i], position = i == 0 ? point : Vector3.zero });
-			EngineLoop.Step(Host.FrameTime);
+			SendTouch(phases[i], i == 0 ? point : Vector3.zero);
 		}
 		TouchManager.onScreenTouchBegan -= began;
 		Assert.Equal(new[] { "OnTouchBegan", "OnTouchStationary", "OnTouchMoved", "OnTouchEnded" }, receiver.messages);
 		Assert.Equal(new[] { TouchPhase.Began, TouchPhase.Began }, screen);
+		// Input off while a finger is on the target: nothing is routed, and that finger's next
+		// touch starts afresh.
+		SendTouch(TouchPhase.Began, point);
+		input.IsReceiveInput = false;
+		SendTouch(TouchPhase.Ended, point);
+		SendTouch(TouchPhase.Began, point);
+		input.IsReceiveInput = true;
+		SendTouch(TouchPhase.Began, Vector3.zero);
+		SendTouch(TouchPhase.Ended, Vector3.zero);
+		Assert.Equal(5, receiver.messages.Count);
 		var particles = Find<TouchParticle>("TouchParticle").transform.childCount;
 		Host.Tap(10f, 10f);
 		Assert.Equal(particles + 1, Find<TouchParticle>("TouchParticle").transform.childCount);

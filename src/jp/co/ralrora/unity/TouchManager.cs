@@ -47,6 +47,7 @@ namespace jp.co.ralrora.unity
             }
             inputDetector = InputDetector.GetInstance(viewCamera);
             touchedObjects = new Dictionary<int, GameObject>();
+            Manager<InputManager>.Instance.RegisterInputStatusListener(this);
         }
 
 
@@ -129,8 +130,8 @@ namespace jp.co.ralrora.unity
 
             if (info.Phase == TouchPhase.Began)
             {
-                // Dictionary.Add throws if this identifier is still mapped, for example when an
-                // Ended or Canceled phase was never dispatched for it.
+                // GetTouchedObject has dropped any entry left for this identifier by a touch whose
+                // Ended or Canceled phase was never dispatched, so Add does not throw.
                 touchedObjects.Add(info.Identifier, target);
             }
             else if (info.Phase == TouchPhase.Ended || info.Phase == TouchPhase.Canceled)
@@ -141,6 +142,12 @@ namespace jp.co.ralrora.unity
 
         GameObject GetTouchedObject(TouchInfo info)
         {
+            // A Began starts a new touch, so an entry left by an earlier touch of this identifier
+            // (its end was not dispatched, e.g. while touch handling was disabled) is dropped.
+            if (info.Phase == TouchPhase.Began)
+            {
+                touchedObjects.Remove(info.Identifier);
+            }
             // Once a touch has begun on an object, later phases go to that object even after the
             // finger leaves its collider.
             if (touchedObjects.ContainsKey(info.Identifier))
