@@ -42,7 +42,7 @@ public class Gauge : MonoBehaviour
 
         // Stops any earlier tween so a restart does not fight a leftover fade.
         iTween.Stop(gameObject);
-        GaugeImage.color = new Color32(255, 255, 255, 1);
+        GaugeImage.color = new Color32(255, 255, 255, 255);
         EmergencyBackground.color = new Color(1f, 1f, 1f, 0f);
         animationRunning = true;
         countRunning = false;

@@ -51,7 +51,10 @@ public class ResultScreen : MonoBehaviour
     {
         // Random.Range(int, int) excludes the maximum, so the delay is 0 or 1 second.
         yield return new WaitForSeconds(UnityEngine.Random.Range(0, 2));
-        AdUtility.ShowInterstitialAd("INTERSTITIAL");
+        if (showInterstitialAd)
+        {
+            AdUtility.ShowInterstitialAd("INTERSTITIAL");
+        }
         // onShow fires after the interstitial call, which is where GameLayer counts review
         // requests.
         onShow();

@@ -109,6 +109,7 @@ public class JobTests : GameTest
 		var controller = GameController.Instance;
 		var gauge = controller.m_Gauge;
 		Assert.Equal(1f, gauge.GaugeImage.fillAmount);
+		Assert.Equal(1f, gauge.GaugeImage.color.a);
 		Host.Wait(2f);
 		Assert.Equal(controller.AllottedTime, gauge.NowAmount);
 		var first = TapCorrect();
@@ -205,6 +206,11 @@ public class JobTests : GameTest
 		Click("Review");
 		Assert.Contains("[OpenURL] https://example.com/store/android", Log);
 		Assert.True(JsonUtility.FromJson<SaveData>(File.ReadAllText(GameConstants.SAVE_DATA_PATH)).areadyReviewed);
+		Find<ResultScreen>("GameOverScreen").showInterstitialAd = false;
+		Click("Retry", 1f);
+		TapCorrect();
+		Host.Wait(GameController.Instance.AllottedTime + 3f);
+		Assert.Equal(5, InterstitialAdUnityBridge.getInstance().ads.Count - interstitials);
 	}
 
 	[Fact]
@@ -298,6 +304,16 @@ public class JobTests : GameTest
 		Assert.True(File.Exists(Path.Combine(DataPath, GameConstants.IN_GAME_CAPTURE_FILE_NAME)));
 		Assert.NotNull(Find<Button>("Pause"));
 		Assert.Null(Find<CommonDialog>("CommonDialog"));
+		Restart(sample: true);
+		Click("Start", 1f);
+		Click("Stage1", 1f);
+		Win();
+		var timer = Manager<GameManager>.Instance.timer;
+		timer.StartTimer();
+		EngineLoop.Step(0.05f);
+		timer.StopTimer();
+		Click("Share", 1f);
+		Assert.Contains("[Share] Stage 1 0分0秒05 100 Tap the Multiples of 3", Log);
 	}
 
 	[Fact]
