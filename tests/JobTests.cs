@@ -342,7 +342,8 @@ public class JobTests : GameTest
 		Boot();
 		var banner = ViewAdUnityBridge.getInstance().ads[ads];
 		Assert.True(banner.visible);
-		Assert.Equal(new[] { 300f, 1845f, 960f, 150f, 0.5f }, new[] { banner.x, banner.y, banner.width, banner.height, banner.scaleX });
+		Assert.Single(Regex.Matches(Log, "Nend ad loaded"));
+		Assert.Equal(new[] { 0f, 1751.25f, 960f, 150f, 1.125f }, new[] { banner.x, banner.y, banner.width, banner.height, banner.scaleX });
 		Click("Help");
 		Assert.False(banner.visible);
 		Click("HelpClose");

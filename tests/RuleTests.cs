@@ -221,6 +221,8 @@ public class RuleTests : GameTest
 	public void MovieAdFactoryMakesAdfurikunAndRefusesOtherNetworks()
 	{
 		Assert.IsType<AdfurikunMovieAdObject>(MovieAdFactory.GetInstance(AdNetworkType.Adfurikun));
+		MovieAdFactory.GetInstance(AdNetworkType.Adfurikun).OnDestroyAds();
+		MovieAdFactory.GetInstance(AdNetworkType.Adfurikun).OnDestroyAds();
 		Assert.Throws<Exception>(() => MovieAdFactory.GetInstance(AdNetworkType.None));
 	}
 

@@ -19,8 +19,11 @@ namespace jp.co.ralrora
             {
                 AdjustToScreen(viewAd);
             }
-            // The 0.5 scale is applied after any screen fit, and the alignment is set last.
-            viewAd.SetScale(new Vector2(0.5f, 0.5f));
+            // Without the screen fit the ad takes a 0.5 scale; the alignment is set last.
+            else
+            {
+                viewAd.SetScale(new Vector2(0.5f, 0.5f));
+            }
             viewAd.SetAlign(verticalAlign, horizontalAlign);
         }
 

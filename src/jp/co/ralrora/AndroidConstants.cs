@@ -19,10 +19,11 @@ namespace jp.co.ralrora
 				/// <returns>The activity.</returns>
 				public static AndroidJavaObject GetActivity ()
 				{
-						// Each call creates a new Java class handle; callers that keep the
-						// returned activity must dispose it.
-						AndroidJavaClass unityPlayer = new AndroidJavaClass (CLASS_UNITY_PLAYER);
-						return unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
+						// The Java class handle is disposed here; callers that keep the returned
+						// activity must dispose it.
+						using (AndroidJavaClass unityPlayer = new AndroidJavaClass (CLASS_UNITY_PLAYER)) {
+								return unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
+						}
 				}
 
 				/// <summary>
@@ -33,10 +34,12 @@ namespace jp.co.ralrora
 				/// <returns>The screen scale.</returns>
 				public static float GetScreenScale ()
 				{
-						AndroidJavaClass bridge = new AndroidJavaClass(CLASS_AD_UNITY_BRIDGE);
 						// This is the ratio used to convert between pixels and dp on Android, used
 						// when sizing and positioning ads.
-						return bridge.CallStatic<float> ("getScreenScale", GetActivity ());
+						using (AndroidJavaClass bridge = new AndroidJavaClass(CLASS_AD_UNITY_BRIDGE))
+						using (AndroidJavaObject activity = GetActivity ()) {
+								return bridge.CallStatic<float> ("getScreenScale", activity);
+						}
 				}
 		}
 }

@@ -9,6 +9,7 @@ namespace jp.co.ralrora
 
         private ViewAd viewAd;
         private ViewAdFrameSetter frameSetter;
+        private bool isStarted;
 
         void Awake()
         {
@@ -26,11 +27,15 @@ namespace jp.co.ralrora
             ApplyFrameSetter();
             viewAd.Load();
             viewAd.Show();
+            isStarted = true;
         }
 
+        /// <summary>
+        /// The first enable, before Start, is left to Start, which applies the frame setter first.
+        /// </summary>
         void OnEnable()
         {
-            if (viewAd != null) {
+            if (isStarted) {
                 viewAd.Load();
                 viewAd.Show();
             }

@@ -7,12 +7,13 @@ namespace jp.co.ralrora.ads {
 		/// sets it up.
 		/// </summary>
 		private static AdfurikunMovieRewardUtility adfuriManager;
+		private static AdfurikunMovieAdEventListener callBackObj;
 
 		public override void InitAds() {
 			if(adfuriManager == null) {
 				adfuriManager = AdfurikunMovieRewardUtility.FindObjectOfType<AdfurikunMovieRewardUtility>();
 
-				AdfurikunMovieAdEventListener callBackObj = (new GameObject("AdfurikunMovieAdEventListener")).AddComponent<AdfurikunMovieAdEventListener>();
+				callBackObj = (new GameObject("AdfurikunMovieAdEventListener")).AddComponent<AdfurikunMovieAdEventListener>();
 				// Only this first instance is wired to the listener, so other instances' callbacks
 				// receive no events.
 				callBackObj.Init(this);
@@ -41,8 +42,12 @@ namespace jp.co.ralrora.ads {
 		}
 
 		public override void OnDestroyAds() {
+			if(adfuriManager == null) {
+				return;
+			}
 			adfuriManager.disposeResource();
 			adfuriManager = null;
+			GameObject.Destroy(callBackObj.gameObject);
 		}
 
 		public override AdNetworkType GetAdNetwork() {
