@@ -633,6 +633,10 @@ public class GameController : MonoBehaviour
     {
         // Short delay so the finish effects play before the game-over screen.
         yield return new WaitForSeconds(0.7f);
+        // GameOver takes only a running game, so a pause in the delay holds it until resumed.
+        while (Manager<GameManager>.Instance.State == GameState.Pause) {
+            yield return null;
+        }
         BottomAdCanvas.SetActive(false);
         Manager<GameManager>.Instance.GameOver();
     }

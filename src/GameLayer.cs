@@ -76,6 +76,8 @@ public class GameLayer : Layer, IGameBehaviour
         pauseScreen.SetActive(false);
         clearScreen.SetActive(false);
         gameOverScreen.SetActive(false);
+        // Leaving a paused game (retry, menu, title) lets its paused sounds play on.
+        Manager<AudioManager>.Instance.Resume();
         // Result screens are hidden before GameQuit so none stays visible on the next entry.
         Manager<GameManager>.Instance.GameQuit();
     }

@@ -92,7 +92,8 @@ public class JobTests : GameTest
 		while (!controller.Finished) {
 			TapCorrect();
 		}
-		Host.Wait(1.5f);
+		Click("Pause");
+		Click("Resume", 1.5f);
 		Assert.Matches(new Regex(@"^\d+\.\d\d秒でクリア$"), controller.SNSText);
 		Assert.NotNull(Find<ResultScreen>("GameOverScreen"));
 		Assert.True(controller.FinishedParticle[0].isPlaying);
@@ -170,6 +171,7 @@ public class JobTests : GameTest
 			Click("OK", 1f);
 			Assert.Equal(retry, Save.RetryCount);
 			Assert.Equal(GameState.Running, State);
+			Assert.True(Find<AudioSource>("PlayBGM").isPlaying);
 			if (retry < 3) {
 				Click("Pause");
 			}
