@@ -22,6 +22,10 @@ namespace UnityEngine {
 			get { return RuntimePlatform.Android; }
 		}
 
+		public static bool isMobilePlatform {
+			get { return true; }
+		}
+
 		public static SystemLanguage systemLanguage {
 			get { return SystemLanguage.Japanese; }
 		}

@@ -79,7 +79,8 @@ namespace jp.co.ralrora.unity
 				hideLayer.SetActive(false);
 			}
 
-			ScreenCapture.CaptureScreenshot(path);
+			// On a phone the engine appends the name to persistentDataPath itself.
+			ScreenCapture.CaptureScreenshot(Application.isMobilePlatform ? fileName : path);
 			while (!File.Exists(path))
 			{
 				yield return null;
