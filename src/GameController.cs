@@ -182,21 +182,21 @@ public class GameController : MonoBehaviour
     {
         // Integer division keeps the row centred on CenterID; with IndexMax 9 and DistanceX 2, id
         // 0 is -8 and id 8 is +8.
-        return -DistanceX * ((IndexMax - 1) / 2) + DistanceX * (float)id;
+        return -DistanceX * ((IndexMax - 1) / 2) + DistanceX * id;
     }
     /* }}} */
 
     /* GetNumberPositionY() {{{ */
     public float GetNumberPositionY(int line)
     {
-        return NumberObject.transform.position.y + DistanceY * (float)line;
+        return NumberObject.transform.position.y + DistanceY * line;
     }
     /* }}} */
 
     /* GetNumberPositionZ() {{{ */
     public float GetNumberPositionZ(int line)
     {
-        return NumberObject.transform.position.z + DistanceZ * (float)line;
+        return NumberObject.transform.position.z + DistanceZ * line;
     }
     /* }}} */
 
@@ -212,7 +212,7 @@ public class GameController : MonoBehaviour
 
         // Faster taps and longer chains score more; value 12 after 0.5 s on chain 3 gives 12/0.5 +
         // 2 = 26. The minimum is 1.
-        var scoreDelta = (int)((float)numberComponent.Value / touchedTick + (float)(CorrectsChain - 1));
+        var scoreDelta = (int)(numberComponent.Value / touchedTick + (CorrectsChain - 1));
         if (scoreDelta <= 1) {
             scoreDelta = 1;
         }

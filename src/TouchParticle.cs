@@ -11,7 +11,7 @@ public class TouchParticle : MonoBehaviour {
 			// Adding forward mostly sets z, the distance from the camera; with a z of zero the
 			// point would sit at the camera.
 			Vector3 wordpost = RenderCamera.ScreenToWorldPoint(Input.mousePosition + RenderCamera.transform.forward);
-			GameObject _g = (GameObject)Instantiate(m_TouchParticle);
+			GameObject _g = Instantiate(m_TouchParticle);
 			_g.transform.parent = this.transform;
 			_g.transform.position = wordpost;
 		}

@@ -13,9 +13,9 @@ namespace jp.co.ralrora.unity
 		{
 			get
 			{
-				// The cast uses Unity's null check, so a destroyed instance is also treated as
-				// missing and looked up again.
-				if ((UnityEngine.Object)instance == null)
+				// Unity's null check treats a destroyed instance as missing too, so it is looked up
+				// again.
+				if (instance == null)
 				{
 					// FindObjectOfType can return null when no such component is in the scene, and
 					// the lookup is retried on the next access.
