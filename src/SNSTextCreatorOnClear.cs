@@ -10,7 +10,7 @@ public class SNSTextCreatorOnClear : SNSTextCreator
         var data = GameUtility.GetLimimtedTimeData(Manager<GameManager>.Instance.timer.CurrnetTimeData);
 
         var ms = data.milliSeconds.ToString("000");
-        var time = string.Format("{0}分{1}秒{2}",data.minite, data.seconds, ms.ToString().Substring(0, Mathf.Min(2, ms.Length)));
+        var time = string.Format("{0}分{1}秒{2}",data.minite, data.seconds, ms.Substring(0, Mathf.Min(2, ms.Length)));
         
         text = text.Replace("${STAGE}", Manager<StageManager>.Instance.CurrentStage.label);
         text = text.Replace("${TIME}", time);

@@ -67,8 +67,7 @@ namespace jp.co.ralrora
 		public bool IsVisible
 		{
 				get {
-						const bool kIsVisible = true;
-						return isVisible == kIsVisible;
+						return isVisible;
 				}
 		}
 
