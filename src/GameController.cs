@@ -540,7 +540,7 @@ public class GameController : MonoBehaviour
     private void GenLine(int line)
     {
         // The random offset 0–2 picks which columns, one in every numberInterval, are divisible.
-        int index = Random.Range(0, 3);
+        int index = Random.Range(0, numberInterval);
         for (int i = 0; i < IndexMax; i++) {
             AddNumber(line, i, index);
         }

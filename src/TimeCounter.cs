@@ -82,7 +82,7 @@ public class TimeCounter : MonoBehaviour
     public int GetMilliSec()
     {
         // Milliseconds at hundredth precision; 1 min 2 s 34 gives 60000 + 2000 + 340 = 62340.
-        return Min * 6 * 10000 + Sec * 10 * 100 + MSec * 10;
+        return Min * 60000 + Sec * 1000 + MSec * 10;
     }
     /* }}} */
 
