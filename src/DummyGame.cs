@@ -36,11 +36,11 @@ public class DummyGame : MonoBehaviour {
     }	
 
     /// <summary>
-    /// flag should be GUU, CHOKI or PAH. Any other value matches no winning case and counts as a
+    /// hand should be GUU, CHOKI or PAH. Any other value matches no winning case and counts as a
     /// loss.
     /// </summary>
-    public void OnPress(int flag) {
-        Battle(flag);    
+    public void OnPress(int hand) {
+        Battle(hand);    
     }
 
     void Battle(int hand) {

@@ -73,7 +73,7 @@ public class GameController : MonoBehaviour
     public bool Finished;
     private int rangeMin, rangeMax;
     private int numberInterval = 3;
-    private GameObject touchedObjects;
+    private GameObject touchedObject;
     private float touchedTick;
     private bool started, startCount;
 
@@ -127,7 +127,7 @@ public class GameController : MonoBehaviour
         CenterID = (IndexMax - 1) / 2;
 
         Finished = false;
-        touchedObjects = null;
+        touchedObject = null;
         // Starts at 1 so the first endless score divides Value by 1 rather than by a near-zero
         // tick.
         touchedTick = 1f;
@@ -415,8 +415,8 @@ public class GameController : MonoBehaviour
         RaycastHit hit = new RaycastHit();
 
         if (Physics.Raycast(ray, out hit)) {
-            touchedObjects = hit.collider.gameObject;
-            TouchAction(touchedObjects);
+            touchedObject = hit.collider.gameObject;
+            TouchAction(touchedObject);
         }
     }
     /* }}} */
@@ -496,11 +496,11 @@ public class GameController : MonoBehaviour
         //RectTransformの位置を調整
         RectTransformUtility.ScreenPointToLocalPointInRectangle(parentRect, screenPos, effectCanvas.worldCamera, out pos);
         rectTransfrom.localPosition = pos;
-        var chainText = obj.GetComponentInChildren<Text>();
+        var penaltyText = obj.GetComponentInChildren<Text>();
         // Endless removes time from the gauge, so a minus sign; time attack adds to the clock, so
         // a plus.
-        var mode = (Manager<GameManager>.Instance.Mode == GameManager.ModeEnum.Endless) ? "-" : "+";
-        chainText.text = mode + chainText.text.Replace("{n}", penalty.ToString()) + "Sec.";
+        var sign = (Manager<GameManager>.Instance.Mode == GameManager.ModeEnum.Endless) ? "-" : "+";
+        penaltyText.text = sign + penaltyText.text.Replace("{n}", penalty.ToString()) + "Sec.";
     }
     /* }}} */
 
@@ -518,9 +518,8 @@ public class GameController : MonoBehaviour
         //RectTransformの位置を調整
         RectTransformUtility.ScreenPointToLocalPointInRectangle(parentRect, screenPos, effectCanvas.worldCamera, out pos);
         rectTransfrom.localPosition = pos;
-        var chainText = obj.GetComponentInChildren<Text>();
-        var mode = "+";
-        chainText.text = mode + chainText.text.Replace("{n}", AmountUpRate.ToString()) + "Sec.";
+        var bonusText = obj.GetComponentInChildren<Text>();
+        bonusText.text = "+" + bonusText.text.Replace("{n}", AmountUpRate.ToString()) + "Sec.";
     }
     /* }}} */
 

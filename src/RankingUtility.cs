@@ -14,10 +14,10 @@ public class RankingUtility: MonoBehaviour
 
 {  
 	public delegate void AuthCallBack(bool success);  
-	public static AuthCallBack acb = null;
+	public static AuthCallBack authCallBack = null;
 
 	public delegate void ReportCallBack (bool success);
-	public static ReportCallBack rcb = null;
+	public static ReportCallBack reportCallBack = null;
 
 	/// <summary>
 	/// Set when the authentication callback fires, whether it succeeded or failed.
@@ -71,9 +71,9 @@ public class RankingUtility: MonoBehaviour
 	 private static void ProcessAuthentication(bool success)
 	 {
 		 _authFinish = true;
-		 // acb receives the success flag before anything is logged.
-		 if (acb != null) {
-			 acb (success);
+		 // authCallBack receives the success flag before anything is logged.
+		 if (authCallBack != null) {
+			 authCallBack (success);
 		 }
 		 if(success) 
 		 {
@@ -114,8 +114,8 @@ public class RankingUtility: MonoBehaviour
 
 	private static void ProcessReportScore(bool success)
 	{
-		if (rcb != null) {
-			rcb (success);
+		if (reportCallBack != null) {
+			reportCallBack (success);
 		}
 		if (success) {
 			Debug.Log ("Report OK");
@@ -128,9 +128,9 @@ public class RankingUtility: MonoBehaviour
 	/// stage must be 0 or 1. Any other value throws IndexOutOfRangeException.
 	/// </summary>
 	public static string getLeaderBoardId(int stage){
-		string[] tmp = {
+		string[] leaderBoardIds = {
 			"YOUR_LEADERBOARD_ID_0", "YOUR_LEADERBOARD_ID_1"
 		};
-		return tmp[stage];
+		return leaderBoardIds[stage];
 	}
 }

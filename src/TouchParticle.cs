@@ -10,10 +10,10 @@ public class TouchParticle : MonoBehaviour {
 		if(!CoreData.Instance.SaveData.simpleMode && Input.GetMouseButtonDown(0)) {
 			// Adding forward mostly sets z, the distance from the camera; with a z of zero the
 			// point would sit at the camera.
-			Vector3 wordpost = RenderCamera.ScreenToWorldPoint(Input.mousePosition + RenderCamera.transform.forward);
-			GameObject _g = Instantiate(m_TouchParticle);
-			_g.transform.parent = this.transform;
-			_g.transform.position = wordpost;
+			Vector3 worldPos = RenderCamera.ScreenToWorldPoint(Input.mousePosition + RenderCamera.transform.forward);
+			GameObject particle = Instantiate(m_TouchParticle);
+			particle.transform.parent = this.transform;
+			particle.transform.position = worldPos;
 		}
 	}
 }
