@@ -449,10 +449,10 @@ public class GameController : MonoBehaviour
     /* AppearChainEffect() {{{ */
     private void AppearChainEffect(int chainCount, Vector3 worldPosition) {
         GameObject obj = Instantiate(chainEffect);
-        RectTransform rectTransfrom = obj.GetComponent<RectTransform>();
+        RectTransform rectTransform = obj.GetComponent<RectTransform>();
         RectTransform parentRect = effectCanvas.GetComponent<RectTransform>();
         //親Canvasの子に加える
-        rectTransfrom.SetParent(parentRect, false);
+        rectTransform.SetParent(parentRect, false);
         //３Ｄ座標を２D座標に変更
         Vector2 pos = Vector2.zero;
         var screenPos = RectTransformUtility.WorldToScreenPoint(Camera3D, worldPosition);
@@ -463,7 +463,7 @@ public class GameController : MonoBehaviour
         if (chainCount >= 100 && worldPosition.x == -2f) {
             pos.x += 25 * (chainCount.ToString().Length - 2);
         }
-        rectTransfrom.localPosition = pos;
+        rectTransform.localPosition = pos;
         var chainText = obj.GetComponentInChildren<Text>();
         chainText.text = chainText.text.Replace("{n}", chainCount.ToString()) + "Chain";
 
@@ -486,16 +486,16 @@ public class GameController : MonoBehaviour
     private void AppearPenaltyEffect(float penalty, Vector3 worldPosition)
     {
         GameObject obj = Instantiate(PenaltyEffect);
-        RectTransform rectTransfrom = obj.GetComponent<RectTransform>();
+        RectTransform rectTransform = obj.GetComponent<RectTransform>();
         RectTransform parentRect = effectCanvas.GetComponent<RectTransform>();
         //親Canvasの子に加える
-        rectTransfrom.SetParent(parentRect, false);
+        rectTransform.SetParent(parentRect, false);
         //３Ｄ座標を２D座標に変更
         Vector2 pos = Vector2.zero;
         var screenPos = RectTransformUtility.WorldToScreenPoint(Camera3D, worldPosition);
         //RectTransformの位置を調整
         RectTransformUtility.ScreenPointToLocalPointInRectangle(parentRect, screenPos, effectCanvas.worldCamera, out pos);
-        rectTransfrom.localPosition = pos;
+        rectTransform.localPosition = pos;
         var penaltyText = obj.GetComponentInChildren<Text>();
         // Endless removes time from the gauge, so a minus sign; time attack adds to the clock, so
         // a plus.
@@ -508,16 +508,16 @@ public class GameController : MonoBehaviour
     private void AppearAmountBonusEffect(Vector3 worldPosition)
     {
         GameObject obj = Instantiate(AmountBonusEffect);
-        RectTransform rectTransfrom = obj.GetComponent<RectTransform>();
+        RectTransform rectTransform = obj.GetComponent<RectTransform>();
         RectTransform parentRect = effectCanvas.GetComponent<RectTransform>();
         //親Canvasの子に加える
-        rectTransfrom.SetParent(parentRect, false);
+        rectTransform.SetParent(parentRect, false);
         //３Ｄ座標を２D座標に変更
         Vector2 pos = Vector2.zero;
         var screenPos = RectTransformUtility.WorldToScreenPoint(Camera3D, worldPosition);
         //RectTransformの位置を調整
         RectTransformUtility.ScreenPointToLocalPointInRectangle(parentRect, screenPos, effectCanvas.worldCamera, out pos);
-        rectTransfrom.localPosition = pos;
+        rectTransform.localPosition = pos;
         var bonusText = obj.GetComponentInChildren<Text>();
         bonusText.text = "+" + bonusText.text.Replace("{n}", AmountUpRate.ToString()) + "Sec.";
     }
